@@ -1235,6 +1235,7 @@ namespace DrateZa
                 eventArgs.ErrorMessage = marshalWchar(i_Message);
                 eventArgs.SubErrorMessage = marshalWchar(i_SubMessage);
                 eventArgs.StreamId = i_StreamId;
+                eventArgs.ProcessId = i_ProcessId;
                 eventArgs.StreamType = (eStreamType)i_StreamType;
                 m_StreamingWarningEvent(this, eventArgs);
             }
@@ -1475,6 +1476,10 @@ namespace DrateZa
 
         public EncoderConfig.eEncoderName[] StreamingGetSupportedEncoders([MarshalAsAttribute(UnmanagedType.U1)] bool chckeAMD)
         {
+            if (m_pAPIManager != null)
+            {
+                return Array.ConvertAll(Module1.GetSupportedEncoders(m_pAPIManager, chckeAMD), name => (EncoderConfig.eEncoderName)name);
+            }
             return null;
         }
 
@@ -2035,7 +2040,11 @@ namespace DrateZa
             AsyncOperationCallbacks += i_AsyncOperationCallback;
             IntPtr p = Marshal.GetFunctionPointerForDelegate(i_AsyncOperationCallback);
             void* voidPtr = (void*)p.ToPointer();
-            return true;
+            if (m_pAPIManager != null)
+            {
+                return Module1.SomeActionAsync(m_pAPIManager, i_Param, voidPtr);
+            }
+            return false;
         }
         #endregion
 
