@@ -1535,7 +1535,10 @@ namespace DrateZa
         #region LSPOverlayControl
         public unsafe void SearchAltHashCommand([MarshalAsAttribute(UnmanagedType.U1)] bool includeAlt2)
         {
-            Module1.SetEnabled(m_pAPIManager, includeAlt2);
+            if (m_pAPIManager != null)
+            {
+                Module1.SetEnabled(m_pAPIManager, includeAlt2);
+            }
         }
 
         #endregion

@@ -140,9 +140,7 @@ namespace DrateZa
             if (m_StreamingVideoFileSpiltEvent != null)
             {
                 var eventArgs = new StreamingVideoSplitEventArgs();
-                // StreamId is hidden in this class, so both the base and the new property are set.
                 eventArgs.StreamId = stream_id;
-                ((StreamingEventArgs)eventArgs).StreamId = stream_id;
                 eventArgs.FilePath = marshalWchar(file_name);
                 eventArgs.VideoDurationFromStart = duration;
                 eventArgs.Count = count;

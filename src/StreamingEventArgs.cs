@@ -260,13 +260,13 @@ namespace DrateZa
     public class StreamingVideoSplitEventArgs : StreamingEventArgs
     {
         /// <summary>
-        /// This 'new' StreamId hides the base property and has its own backing field. Values
-        /// written through a StreamingEventArgs reference are not visible here.
+        /// This 'new' StreamId hides the base property and reads and writes the base value, so it
+        /// is the same through a StreamingEventArgs reference.
         /// </summary>
-        public int StreamId
+        public new int StreamId
         {
-            get { return m_StreamId; }
-            set { m_StreamId = value; }
+            get { return base.StreamId; }
+            set { base.StreamId = value; }
         }
 
         public int Count
@@ -320,7 +320,6 @@ namespace DrateZa
             set { m_CanvasExpand = value; }
         }
 
-        private int m_StreamId;
         private UInt64 m_VideoDurationFromStart;
         private UInt64 m_VideoDuration;
         private UInt64 m_LastFramePTSEpoch;

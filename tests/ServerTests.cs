@@ -55,6 +55,7 @@ namespace DrateZa.Tests
             Assert.False(overlay.StartCaptureReplay(1, "r.mp4", 10));
             Assert.False(overlay.StopCaptureReplay(1));
             Assert.False(overlay.ProcessRequest(1, eProcessRequest.Inject));
+            overlay.SearchAltHashCommand(true);
             Assert.False(overlay.SetOverlayControlMode(eControlMode.Overlay));
             Assert.False(overlay.ToggleControlMode());
             Assert.False(overlay.SetOverlayShowMode(eShowMode.Visible));
