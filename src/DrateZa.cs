@@ -1361,7 +1361,7 @@ namespace DrateZa
         public bool IsLGSInstalled()
         {
             // Static native query, so it needs neither the server nor the manager pointer.
-            return Module1.IsSupported();
+            return Module1.IsLGSInstalled();
         }
         #endregion
         #region Server
@@ -1469,7 +1469,7 @@ namespace DrateZa
 
         public unsafe void StopServer()
         {
-            Module1.IsServerRunning(m_VelnoTra);
+            Module1.StopServer(m_VelnoTra);
         }
         #endregion
         #region Streaming
@@ -1499,7 +1499,7 @@ namespace DrateZa
         {
             if (m_pAPIManager != null)
             {
-                return Module1.SetOverlayEnabled(m_pAPIManager, i_StreamId);
+                return Module1.StopStreaming(m_pAPIManager, i_StreamId);
             }
             return false;
         }
@@ -1516,7 +1516,7 @@ namespace DrateZa
         {
             if (m_pAPIManager != null)
             {
-                return Module1.RemoveOverlay(m_pAPIManager, i_StreamId);
+                return Module1.StopCaptureReplay(m_pAPIManager, i_StreamId);
             }
             return false;
         }
@@ -1537,7 +1537,7 @@ namespace DrateZa
         {
             if (m_pAPIManager != null)
             {
-                Module1.SetEnabled(m_pAPIManager, includeAlt2);
+                Module1.SearchAltHashCommand(m_pAPIManager, includeAlt2);
             }
         }
 
@@ -1559,7 +1559,7 @@ namespace DrateZa
         {
             if (m_pAPIManager != null)
             {
-                return Module1.Initialize(m_pAPIManager);
+                return Module1.ToggleControlMode(m_pAPIManager);
             }
             return false;
         }
@@ -1587,7 +1587,7 @@ namespace DrateZa
         {
             if (m_pAPIManager != null)
             {
-                return Module1.GetStatusCode(m_pAPIManager);
+                return Module1.GetGameFPS(m_pAPIManager);
             }
             else
             {
@@ -1601,7 +1601,7 @@ namespace DrateZa
         {
             if (m_pAPIManager != null)
             {
-                return Module1.GetErrorCode(m_pAPIManager);
+                return Module1.GetVisibleWidgets(m_pAPIManager);
             }
             else
             {
@@ -1616,7 +1616,7 @@ namespace DrateZa
         {
             if (m_pAPIManager != null)
             {
-                return Module1.SetDebugMode(m_pAPIManager, bShowOW);
+                return Module1.SetVideoRecorderSettings_ShowOW(m_pAPIManager, bShowOW);
             }
             return false;
         }
@@ -1626,7 +1626,7 @@ namespace DrateZa
         {
             if (m_pAPIManager != null)
             {
-                return Module1.SetOverlayEnabled(m_pAPIManager, i_StreamId);
+                return Module1.StopStreaming(m_pAPIManager, i_StreamId);
             }
             return false;
         }
@@ -1637,7 +1637,7 @@ namespace DrateZa
         {
             if (m_pAPIManager != null)
             {
-                return Module1.SetAutoUpdate(m_pAPIManager, i_bEnabled);
+                return Module1.SetLaunchUrlEnabled(m_pAPIManager, i_bEnabled);
             }
             return false;
         }
@@ -1649,7 +1649,7 @@ namespace DrateZa
             {
                 // The managed enum is cast to the native one by number. Both must keep matching
                 // values.
-                return Module1.SetFpsDisplay(m_pAPIManager, (FPSCounterDisplay2)i_FPSDisplay);
+                return Module1.SetFpsDisplay(m_pAPIManager, (FPSCounterDisplay)i_FPSDisplay);
             }
             return false;
         }
@@ -1659,7 +1659,7 @@ namespace DrateZa
         {
             if (m_pAPIManager != null)
             {
-                return Module1.SetOpacity(m_pAPIManager, i_FPSScale);
+                return Module1.UpdateOverlayFPSScale(m_pAPIManager, i_FPSScale);
             }
             return false;
         }
@@ -1669,7 +1669,7 @@ namespace DrateZa
         {
             if (m_pAPIManager != null)
             {
-                return Module1.SetPosition(m_pAPIManager, i_OffsetX, i_OffsetY);
+                return Module1.UpdateOverlayFPSOffset(m_pAPIManager, i_OffsetX, i_OffsetY);
             }
             return false;
         }
@@ -1679,7 +1679,7 @@ namespace DrateZa
         {
             if (m_pAPIManager != null)
             {
-                return Module1.StartOverlay(m_pAPIManager);
+                return Module1.ReleaseFocusedWidget(m_pAPIManager);
             }
             return false;
         }
@@ -1708,7 +1708,7 @@ namespace DrateZa
             HWND__* a = (HWND__*)((void*)hWnd);
             // drag_mode is cast to the native enum by number. The managed and native enums must
             // keep identical numeric values.
-            return Module1.SetWidgetDragMode(m_pAPIManager, a, (WidgetDragMode)drag_mode);
+            return Module1.StartDraggingWidget(m_pAPIManager, a, (WidgetDragMode)drag_mode);
         }
 
         [return: MarshalAsAttribute(UnmanagedType.U1)]
@@ -1723,7 +1723,7 @@ namespace DrateZa
                 return false;
             }
             HWND__* a = (HWND__*)((void*)hWnd);
-            return Module1.DetachWidget(m_pAPIManager, a);
+            return Module1.RequestOverlayWidgetFocus(m_pAPIManager, a);
         }
 
         /// <summary>
@@ -1731,7 +1731,7 @@ namespace DrateZa
         /// </summary>
         public static void DisableSetForegroundWindowBlock([MarshalAsAttribute(UnmanagedType.U1)] bool disable_block)
         {
-            Module1.SetDebugLogging(disable_block);
+            Module1.DisableSetForegroundWindowBlock(disable_block);
         }
 
         /// <summary>
@@ -1739,7 +1739,7 @@ namespace DrateZa
         /// </summary>
         public static void GameIsExecuting([MarshalAsAttribute(UnmanagedType.U1)] bool executing)
         {
-            Module1.SetVerboseLogging(executing);
+            Module1.GameIsExecuting(executing);
         }
 
         [return: MarshalAsAttribute(UnmanagedType.U1)]
@@ -1750,7 +1750,7 @@ namespace DrateZa
                 // The explicit IntPtr-to-int conversion throws OverflowException in a 64-bit
                 // process when the value does not fit in 32 bits. This check runs before the
                 // native call.
-                return Module1.ReleaseWindow(m_pAPIManager, (HWND__*)(int)hWnd);
+                return Module1.OnWidgetClosed(m_pAPIManager, (HWND__*)(int)hWnd);
             }
             return false;
         }
@@ -1775,7 +1775,7 @@ namespace DrateZa
             {
                 // Same 32-bit narrowing as OnWidgetClosed, with the same OverflowException when
                 // the value does not fit.
-                return Module1.SetWindowTopmost(m_pAPIManager, (HWND__*)(int)hWnd, disable);
+                return Module1.DisableInGameWidgetRendering(m_pAPIManager, (HWND__*)(int)hWnd, disable);
             }
             return false;
         }
@@ -1787,7 +1787,7 @@ namespace DrateZa
             {
                 // A negative duration becomes a very large unsigned value after the cast, so
                 // callers must pass zero or more.
-                return Module1.EnableGesture(m_pAPIManager, (GESTURE_TYPE)GestureType, (uint)durationMilli, showLogo);
+                return Module1.StartGesture(m_pAPIManager, (GESTURE_TYPE)GestureType, (uint)durationMilli, showLogo);
             }
             return false;
         }
@@ -1798,7 +1798,7 @@ namespace DrateZa
         {
             if (m_pAPIManager != null)
             {
-                return Module1.SetVisible(m_pAPIManager, enable);
+                return Module1.EnableLockSetForegroundWindow(m_pAPIManager, enable);
             }
             return false;
         }
@@ -1810,7 +1810,7 @@ namespace DrateZa
         {
             if (m_pAPIManager != null)
             {
-                return Module1.SetClipRegion(m_pAPIManager, key, modifiers, is_capital);
+                return Module1.SimulateKeysInClient(m_pAPIManager, key, modifiers, is_capital);
             }
             return false;
         }
@@ -1820,7 +1820,7 @@ namespace DrateZa
         {
             if (m_pAPIManager != null)
             {
-                return Module1.StopOverlay(m_pAPIManager);
+                return Module1.ClearAllHotKeys(m_pAPIManager);
             }
             return false;
         }

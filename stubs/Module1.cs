@@ -18,9 +18,9 @@ public static unsafe class Module1
     public static IntPtr AsyncOperationCallback;
 
     // What the getters answer.
-    public static int StatusCode;
-    public static int ErrorCode;
-    public static bool Supported;
+    public static int GameFPS;
+    public static int VisibleWidgets;
+    public static bool LGSInstalled;
     public static int StartStreamingCode;
     public static int LastStreamId;
     public static EncoderName[] SupportedEncoders = { EncoderName.X264 };
@@ -49,10 +49,13 @@ public static unsafe class Module1
         return i_Server;
     }
 
-    public static bool IsServerRunning(VelnoTra* i_Server)
+    public static void StopServer(VelnoTra* i_Server)
     {
-        Record("IsServerRunning");
-        return i_Server != null && i_Server->running != 0;
+        Record("StopServer");
+        if (i_Server != null)
+        {
+            i_Server->running = 0;
+        }
     }
 
     public static void DestroyServer(VelnoTra* i_Server)
@@ -95,22 +98,22 @@ public static unsafe class Module1
     #endregion
 
     #region Getters
-    public static bool IsSupported()
+    public static bool IsLGSInstalled()
     {
-        Record("IsSupported");
-        return Supported;
+        Record("IsLGSInstalled");
+        return LGSInstalled;
     }
 
-    public static int GetStatusCode(APIManager* i_Manager)
+    public static int GetGameFPS(APIManager* i_Manager)
     {
-        Record("GetStatusCode");
-        return StatusCode;
+        Record("GetGameFPS");
+        return GameFPS;
     }
 
-    public static int GetErrorCode(APIManager* i_Manager)
+    public static int GetVisibleWidgets(APIManager* i_Manager)
     {
-        Record("GetErrorCode");
-        return ErrorCode;
+        Record("GetVisibleWidgets");
+        return VisibleWidgets;
     }
 
     public static EncoderName[] GetSupportedEncoders(APIManager* i_Manager, bool i_CheckAMD)
@@ -152,29 +155,29 @@ public static unsafe class Module1
     }
 
     public static bool SimulateCrash(APIManager* i_Manager, CrashType i_Type) => Record("SimulateCrash", i_Type);
-    public static bool SetOverlayEnabled(APIManager* i_Manager, int i_StreamId) => Record("SetOverlayEnabled", i_StreamId);
-    public static bool RemoveOverlay(APIManager* i_Manager, int i_StreamId) => Record("RemoveOverlay", i_StreamId);
+    public static bool StopStreaming(APIManager* i_Manager, int i_StreamId) => Record("StopStreaming", i_StreamId);
+    public static bool StopCaptureReplay(APIManager* i_Manager, int i_StreamId) => Record("StopCaptureReplay", i_StreamId);
     public static bool RequestProcess(APIManager* i_Manager, uint i_ProcessId, PROCESS_REQUEST i_Request) => Record("RequestProcess", i_ProcessId, i_Request);
-    public static void SetEnabled(APIManager* i_Manager, bool i_Enabled) => Record("SetEnabled", i_Enabled);
+    public static void SearchAltHashCommand(APIManager* i_Manager, bool i_IncludeAlt2) => Record("SearchAltHashCommand", i_IncludeAlt2);
     public static bool SetControlMode(APIManager* i_Manager, OVERLAY_CONTROL_MODE i_Mode) => Record("SetControlMode", i_Mode);
-    public static bool Initialize(APIManager* i_Manager) => Record("Initialize");
+    public static bool ToggleControlMode(APIManager* i_Manager) => Record("ToggleControlMode");
     public static bool SetShowMode(APIManager* i_Manager, OVERLAY_SHOW_MODE i_Mode) => Record("SetShowMode", i_Mode);
-    public static bool SetDebugMode(APIManager* i_Manager, bool i_Enabled) => Record("SetDebugMode", i_Enabled);
-    public static bool SetAutoUpdate(APIManager* i_Manager, bool i_Enabled) => Record("SetAutoUpdate", i_Enabled);
-    public static bool SetFpsDisplay(APIManager* i_Manager, FPSCounterDisplay2 i_Display) => Record("SetFpsDisplay", i_Display);
-    public static bool SetOpacity(APIManager* i_Manager, float i_Value) => Record("SetOpacity", i_Value);
-    public static bool SetPosition(APIManager* i_Manager, int i_X, int i_Y) => Record("SetPosition", i_X, i_Y);
-    public static bool StartOverlay(APIManager* i_Manager) => Record("StartOverlay");
-    public static bool StopOverlay(APIManager* i_Manager) => Record("StopOverlay");
-    public static bool SetWidgetDragMode(APIManager* i_Manager, HWND__* i_Window, WidgetDragMode i_Mode) => Record("SetWidgetDragMode", (IntPtr)i_Window, i_Mode);
-    public static bool DetachWidget(APIManager* i_Manager, HWND__* i_Window) => Record("DetachWidget", (IntPtr)i_Window);
-    public static bool ReleaseWindow(APIManager* i_Manager, HWND__* i_Window) => Record("ReleaseWindow", (IntPtr)i_Window);
-    public static bool SetWindowTopmost(APIManager* i_Manager, HWND__* i_Window, bool i_Value) => Record("SetWindowTopmost", (IntPtr)i_Window, i_Value);
-    public static bool EnableGesture(APIManager* i_Manager, GESTURE_TYPE i_Type, uint i_DurationMilli, bool i_ShowLogo) => Record("EnableGesture", i_Type, i_DurationMilli, i_ShowLogo);
-    public static bool SetVisible(APIManager* i_Manager, bool i_Value) => Record("SetVisible", i_Value);
-    public static bool SetClipRegion(APIManager* i_Manager, int i_Key, int i_Modifiers, bool i_IsCapital) => Record("SetClipRegion", i_Key, i_Modifiers, i_IsCapital);
+    public static bool SetVideoRecorderSettings_ShowOW(APIManager* i_Manager, bool i_ShowOW) => Record("SetVideoRecorderSettings_ShowOW", i_ShowOW);
+    public static bool SetLaunchUrlEnabled(APIManager* i_Manager, bool i_Enabled) => Record("SetLaunchUrlEnabled", i_Enabled);
+    public static bool SetFpsDisplay(APIManager* i_Manager, FPSCounterDisplay i_Display) => Record("SetFpsDisplay", i_Display);
+    public static bool UpdateOverlayFPSScale(APIManager* i_Manager, float i_Scale) => Record("UpdateOverlayFPSScale", i_Scale);
+    public static bool UpdateOverlayFPSOffset(APIManager* i_Manager, int i_OffsetX, int i_OffsetY) => Record("UpdateOverlayFPSOffset", i_OffsetX, i_OffsetY);
+    public static bool ReleaseFocusedWidget(APIManager* i_Manager) => Record("ReleaseFocusedWidget");
+    public static bool ClearAllHotKeys(APIManager* i_Manager) => Record("ClearAllHotKeys");
+    public static bool StartDraggingWidget(APIManager* i_Manager, HWND__* i_Window, WidgetDragMode i_Mode) => Record("StartDraggingWidget", (IntPtr)i_Window, i_Mode);
+    public static bool RequestOverlayWidgetFocus(APIManager* i_Manager, HWND__* i_Window) => Record("RequestOverlayWidgetFocus", (IntPtr)i_Window);
+    public static bool OnWidgetClosed(APIManager* i_Manager, HWND__* i_Window) => Record("OnWidgetClosed", (IntPtr)i_Window);
+    public static bool DisableInGameWidgetRendering(APIManager* i_Manager, HWND__* i_Window, bool i_Disable) => Record("DisableInGameWidgetRendering", (IntPtr)i_Window, i_Disable);
+    public static bool StartGesture(APIManager* i_Manager, GESTURE_TYPE i_Type, uint i_DurationMilli, bool i_ShowLogo) => Record("StartGesture", i_Type, i_DurationMilli, i_ShowLogo);
+    public static bool EnableLockSetForegroundWindow(APIManager* i_Manager, bool i_Enable) => Record("EnableLockSetForegroundWindow", i_Enable);
+    public static bool SimulateKeysInClient(APIManager* i_Manager, int i_Key, int i_Modifiers, bool i_IsCapital) => Record("SimulateKeysInClient", i_Key, i_Modifiers, i_IsCapital);
     public static bool SetHotKeysEnabled(APIManager* i_Manager, bool i_Enabled) => Record("SetHotKeysEnabled", i_Enabled);
-    public static void SetDebugLogging(bool i_Value) => Record("SetDebugLogging", i_Value);
-    public static void SetVerboseLogging(bool i_Value) => Record("SetVerboseLogging", i_Value);
+    public static void DisableSetForegroundWindowBlock(bool i_DisableBlock) => Record("DisableSetForegroundWindowBlock", i_DisableBlock);
+    public static void GameIsExecuting(bool i_Executing) => Record("GameIsExecuting", i_Executing);
     #endregion
 }

@@ -140,6 +140,6 @@ public enum LauncherWindowUpdateType { }
 public enum PROCESS_REQUEST { }
 public enum OVERLAY_SHOW_MODE { }
 public enum OVERLAY_CONTROL_MODE { }
-public enum FPSCounterDisplay2 { }
+public enum FPSCounterDisplay { }
 public enum WidgetDragMode { }
 public enum GESTURE_TYPE { }

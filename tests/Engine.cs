@@ -17,9 +17,9 @@ namespace DrateZa.Tests
         {
             Module1.Callbacks.Clear();
             Module1.WidgetProperties.Clear();
-            Module1.StatusCode = 0;
-            Module1.ErrorCode = 0;
-            Module1.Supported = false;
+            Module1.GameFPS = 0;
+            Module1.VisibleWidgets = 0;
+            Module1.LGSInstalled = false;
             Module1.StartStreamingCode = 0;
             Module1.SupportedEncoders = new[] { EncoderName.X264 };
             var overlay = new DrateZa();

@@ -12,17 +12,17 @@ namespace DrateZa.Tests
             Assert.True(overlay.SetOverlayControlMode(eControlMode.Overlay));
             Assert.Equal(new object[] { (OVERLAY_CONTROL_MODE)1 }, Engine.Last("SetControlMode"));
             Assert.True(overlay.ToggleControlMode());
-            Assert.Empty(Engine.Last("Initialize"));
+            Assert.Empty(Engine.Last("ToggleControlMode"));
             Assert.True(overlay.SetOverlayShowMode(eShowMode.Visible));
             Assert.Equal(new object[] { (OVERLAY_SHOW_MODE)1 }, Engine.Last("SetShowMode"));
             Assert.True(overlay.SetHotkeysEnabled(false));
             Assert.Equal(new object[] { false }, Engine.Last("SetHotKeysEnabled"));
             Assert.True(overlay.ClearAllHotKeys());
-            Assert.Empty(Engine.Last("StopOverlay"));
+            Assert.Empty(Engine.Last("ClearAllHotKeys"));
             Assert.True(overlay.SimulateKeysInClient(65, 2, true));
-            Assert.Equal(new object[] { 65, 2, true }, Engine.Last("SetClipRegion"));
+            Assert.Equal(new object[] { 65, 2, true }, Engine.Last("SimulateKeysInClient"));
             Assert.True(overlay.SetLaunchUrlEnabled(true));
-            Assert.Equal(new object[] { true }, Engine.Last("SetAutoUpdate"));
+            Assert.Equal(new object[] { true }, Engine.Last("SetLaunchUrlEnabled"));
 
             HotKeyEventArgs hotKey = null;
             TouchControlEventArgs touch = null;
@@ -59,14 +59,14 @@ namespace DrateZa.Tests
         public void Fps_and_rendering_commands_and_events()
         {
             using var overlay = Engine.Start();
-            Module1.StatusCode = 144;
+            Module1.GameFPS = 144;
             Assert.Equal(144, overlay.GetGameFPS());
             Assert.True(overlay.SetFPSCounterDisplay(eFPSCounterDisplay.TopRight));
-            Assert.Equal(new object[] { (FPSCounterDisplay2)2 }, Engine.Last("SetFpsDisplay"));
+            Assert.Equal(new object[] { (FPSCounterDisplay)2 }, Engine.Last("SetFpsDisplay"));
             Assert.True(overlay.UpdateOverlayFPSScale(1.5f));
-            Assert.Equal(new object[] { 1.5f }, Engine.Last("SetOpacity"));
+            Assert.Equal(new object[] { 1.5f }, Engine.Last("UpdateOverlayFPSScale"));
             Assert.True(overlay.UpdateOverlayFPSOffset(-10, 20));
-            Assert.Equal(new object[] { -10, 20 }, Engine.Last("SetPosition"));
+            Assert.Equal(new object[] { -10, 20 }, Engine.Last("UpdateOverlayFPSOffset"));
 
             FPSMajorChangedEventArgs fps = null;
             FrameRenderEventArgs render = null;

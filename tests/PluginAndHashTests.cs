@@ -25,7 +25,7 @@ namespace DrateZa.Tests
         {
             using var overlay = Engine.Start();
             overlay.SearchAltHashCommand(true);
-            Assert.Equal(new object[] { true }, Engine.Last("SetEnabled"));
+            Assert.Equal(new object[] { true }, Engine.Last("SearchAltHashCommand"));
 
             HashesOfInterestAppearanceChangedEventArgs hashes = null;
             EHashEventArgs candidate = null;

@@ -21,8 +21,8 @@ namespace DrateZa.Tests
             Assert.Equal(6, sum);
 
             overlay.StopServer();
-            Assert.Contains(Module1.Log, c => c.Name == "IsServerRunning");
-            Module1.Supported = true;
+            Assert.Contains(Module1.Log, c => c.Name == "StopServer");
+            Module1.LGSInstalled = true;
             Assert.True(overlay.IsLGSInstalled());
             Assert.True(overlay.GenerateCrash(eCrashType.StackOverflow));
             Assert.Equal(new object[] { (CrashType)1 }, Engine.Last("SimulateCrash"));

@@ -27,11 +27,11 @@ namespace DrateZa.Tests
             Assert.NotEqual(fullId, shortId);
 
             Assert.True(overlay.StopStreaming(fullId));
-            Assert.Equal(new object[] { fullId }, Engine.Last("SetOverlayEnabled"));
+            Assert.Equal(new object[] { fullId }, Engine.Last("StopStreaming"));
             Assert.True(overlay.StopVideoRecorder(shortId));
-            Assert.Equal(new object[] { shortId }, Engine.Last("SetOverlayEnabled"));
+            Assert.Equal(new object[] { shortId }, Engine.Last("StopStreaming"));
             Assert.True(overlay.SetVideoRecorderSettings_ShowOW(true));
-            Assert.Equal(new object[] { true }, Engine.Last("SetDebugMode"));
+            Assert.Equal(new object[] { true }, Engine.Last("SetVideoRecorderSettings_ShowOW"));
 
             Module1.SupportedEncoders = new[] { EncoderName.NVIDIA_NVENC_NEW, EncoderName.INTEL, EncoderName.AMD_AMF };
             Assert.Equal(new[] { EncoderConfig.eEncoderName.NVIDIA_NVENC_NEW, EncoderConfig.eEncoderName.INTEL, EncoderConfig.eEncoderName.AMD_AMF },
@@ -109,7 +109,7 @@ namespace DrateZa.Tests
             Assert.True(overlay.StartCaptureReplay(6, "replay2.mp4", 500));
             Assert.Equal(new object[] { 6, "replay2.mp4", 500u, null }, Engine.Last("StartCaptureReplay"));
             Assert.True(overlay.StopCaptureReplay(6));
-            Assert.Equal(new object[] { 6 }, Engine.Last("RemoveOverlay"));
+            Assert.Equal(new object[] { 6 }, Engine.Last("StopCaptureReplay"));
 
             StreamingReplayCacheFullyArmedEventArgs armed = null;
             StreamingReplayCaptureStartEventArgs start = null;
