@@ -98,7 +98,7 @@ namespace DrateZa
                     // this field is what keeps the delegate reachable. If it were only a local,
                     // the delegate could be collected and the engine would call into freed thunk
                     // code. The same rule holds for every event below.
-                    m_HotkeyEventDelegateCPP = hotKeyEventCP;
+                    m_HotkeyEventDelegateCPP = hotKeyEventCB;
                     // The delegate types carry no UnmanagedFunctionPointer attribute. The pointer
                     // therefore uses the platform default Winapi calling convention, and the
                     // native callback type has to match it.
@@ -644,7 +644,7 @@ namespace DrateZa
             {
                 if (m_FPSMajorEventDelegateCPP == null)
                 {
-                    m_FPSMajorEventDelegateCPP = fpsMajorChangedEventCP;
+                    m_FPSMajorEventDelegateCPP = fpsMajorChangedEventCB;
                     IntPtr p = Marshal.GetFunctionPointerForDelegate(m_FPSMajorEventDelegateCPP);
                     void* pC = (void*)p.ToPointer();
                     Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_OnGameFPSStateChanged_Event_CallBack, pC);
@@ -746,7 +746,7 @@ namespace DrateZa
             {
                 if (m_GenericEventDelegateCPP == null)
                 {
-                    m_GenericEventDelegateCPP = OnGenricEventCB;
+                    m_GenericEventDelegateCPP = OnGenericEventCB;
                     IntPtr p = Marshal.GetFunctionPointerForDelegate(m_GenericEventDelegateCPP);
                     void* pC = (void*)p.ToPointer();
                     Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_Generic_Event_CallBack, pC);
@@ -774,7 +774,7 @@ namespace DrateZa
         private ProcessStateChangedDelegateCPP m_ProcessStateChangedDelegateCPP;
 
         [return: MarshalAsAttribute(UnmanagedType.U1)]
-        private unsafe delegate bool AgentEventDelegateCPP(UInt32 i_ProcessID, char* i_ProcessName);
+        private unsafe delegate bool AgentEventDelegateCPP(UInt32 i_EventID, char* i_ProcessName);
         private DrateZa.AgentEventDelegateCPP m_AgentEventDelegateCPP;
 
         [return: MarshalAsAttribute(UnmanagedType.U1)]
@@ -802,8 +802,8 @@ namespace DrateZa
         private CaptureSnapshotInMemReadyEventDelegateCPP m_CaptureSnapshotReadyEventDelegateCPP;
 
         [return: MarshalAsAttribute(UnmanagedType.U1)]
-        private unsafe delegate bool CapturGifResultEventDelegateCPP(uint i_Id, [MarshalAsAttribute(UnmanagedType.U1)] bool i_IsSucceded, char* i_FileName, UInt64 duration, char* i_Error);
-        private CapturGifResultEventDelegateCPP m_CaptureGifResultEventDelegateCPP;
+        private unsafe delegate bool CaptureGifResultEventDelegateCPP(uint i_Id, [MarshalAsAttribute(UnmanagedType.U1)] bool i_IsSucceded, char* i_FileName, UInt64 duration, char* i_Error);
+        private CaptureGifResultEventDelegateCPP m_CaptureGifResultEventDelegateCPP;
 
         [return: MarshalAsAttribute(UnmanagedType.U1)]
         private unsafe delegate bool StartRecordGifResultEventDelegateCPP(uint i_Id, [MarshalAsAttribute(UnmanagedType.U1)] bool i_IsSucceded, char* i_Error);
@@ -914,8 +914,8 @@ namespace DrateZa
         /// Returns void, so no return marshaling applies, unlike the bool-returning callbacks
         /// above. The engine gets no acknowledgement from this callback.
         /// </summary>
-        private unsafe delegate void ExclusiveModeChangedventtDelegateCPP([MarshalAsAttribute(UnmanagedType.U1)] bool is_exclusive, UInt32 widget_handle, UInt64 widget_style);
-        private ExclusiveModeChangedventtDelegateCPP m_ExclusiveModeChangedEventDelegateCPP;
+        private unsafe delegate void ExclusiveModeChangedEventDelegateCPP([MarshalAsAttribute(UnmanagedType.U1)] bool is_exclusive, UInt32 widget_handle, UInt64 widget_style);
+        private ExclusiveModeChangedEventDelegateCPP m_ExclusiveModeChangedEventDelegateCPP;
 
         /// <summary>
         /// tagRECT is passed by value, so its managed layout must match the native struct field for
@@ -943,7 +943,7 @@ namespace DrateZa
                 var eventArgs = new ProcessStateChangedEventArgs();
                 // The process info pointer is converted before any handler runs, so handlers get
                 // managed data and never see the native pointer.
-                eventArgs.Info = CovertProcessInfo(process_info);
+                eventArgs.Info = ConvertProcessInfo(process_info);
                 // Native enum values are cast without range checks. An unknown number reaches
                 // handlers as an undefined managed enum value, so switch statements over it need a
                 // default case.
@@ -974,7 +974,7 @@ namespace DrateZa
             if (m_UnknownProcessFound != null)
             {
                 var eventArgs = new ProcessEventArgs();
-                eventArgs.Info = CovertProcessInfo(process_info);
+                eventArgs.Info = ConvertProcessInfo(process_info);
                 m_UnknownProcessFound(this, eventArgs);
 
             }
@@ -1096,7 +1096,7 @@ namespace DrateZa
         }
 
         [return: MarshalAsAttribute(UnmanagedType.U1)]
-        private bool fpsMajorChangedEventCP(UInt32 processID, FPS_MONITOR_STATE i_FPSState, Int32 fps, Int32 i_AverageFPS, Int32 i_ShortAverageFPS)
+        private bool fpsMajorChangedEventCB(UInt32 processID, FPS_MONITOR_STATE i_FPSState, Int32 fps, Int32 i_AverageFPS, Int32 i_ShortAverageFPS)
         {
             if (m_FPSMajorEvent != null)
             {
@@ -1114,7 +1114,7 @@ namespace DrateZa
         }
 
         [return: MarshalAsAttribute(UnmanagedType.U1)]
-        unsafe bool hotKeyEventCP(char* i_HotKeyName, [MarshalAsAttribute(UnmanagedType.U1)] bool i_IsDown)
+        unsafe bool hotKeyEventCB(char* i_HotKeyName, [MarshalAsAttribute(UnmanagedType.U1)] bool i_IsDown)
         {
             if (m_HotKeyEvent != null)
             {
@@ -1936,8 +1936,8 @@ namespace DrateZa
         /// The appeared and disappeared lists are native arrays paired with their element counts.
         /// Each count must bound its own list.
         /// </summary>
-        private unsafe delegate void HashesOfInterestAppearanceChangedEventtDelegateCPP(texture_recognition.CommunicationsHashInfo* appeared_list, uint appeared_list_size, texture_recognition.CommunicationsHashInfo* disappeared_list, uint disappeared_list_size);
-        private HashesOfInterestAppearanceChangedEventtDelegateCPP m_HashesOfInterestAppearanceChangedEventDelegateCPP;
+        private unsafe delegate void HashesOfInterestAppearanceChangedEventDelegateCPP(texture_recognition.CommunicationsHashInfo* appeared_list, uint appeared_list_size, texture_recognition.CommunicationsHashInfo* disappeared_list, uint disappeared_list_size);
+        private HashesOfInterestAppearanceChangedEventDelegateCPP m_HashesOfInterestAppearanceChangedEventDelegateCPP;
 
         #endregion
 
@@ -2029,8 +2029,8 @@ namespace DrateZa
         /// <summary>
         /// Returns void. Both strings are UTF-16 pointers.
         /// </summary>
-        private unsafe delegate void HashEmailCandidatedEventDelegateCPP(char* candidate, char* origin);
-        private HashEmailCandidatedEventDelegateCPP m_HashEmailCandidateEventDelegateCPP;
+        private unsafe delegate void HashEmailCandidateEventDelegateCPP(char* candidate, char* origin);
+        private HashEmailCandidateEventDelegateCPP m_HashEmailCandidateEventDelegateCPP;
 
         #endregion
 

@@ -184,7 +184,7 @@ namespace DrateZa
         }
 
         [return: MarshalAsAttribute(UnmanagedType.U1)]
-        unsafe bool OnGenricEventCB(sbyte* event_data_json)
+        unsafe bool OnGenericEventCB(sbyte* event_data_json)
         {
             if (m_GenericEvent != null)
             {
@@ -236,7 +236,7 @@ namespace DrateZa
             return Marshal.PtrToStringUTF8((IntPtr)i_String);
         }
 
-        private static unsafe ProcessInfo CovertProcessInfo(OWProcessInfo* i_ProcessInfo)
+        private static unsafe ProcessInfo ConvertProcessInfo(OWProcessInfo* i_ProcessInfo)
         {
             var info = new ProcessInfo();
             info.ProcessID = i_ProcessInfo->process_id;

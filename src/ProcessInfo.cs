@@ -67,13 +67,10 @@ namespace DrateZa
             set { m_ParentProcessTree = value; }
         }
 
-        /// <summary>
-        /// Backed by m_Moudles. The property name and the field name differ.
-        /// </summary>
         public String Modules
         {
-            get { return m_Moudles; }
-            set { m_Moudles = value; }
+            get { return m_Modules; }
+            set { m_Modules = value; }
         }
 
         public Int64 CreationTime
@@ -141,7 +138,7 @@ namespace DrateZa
         private Boolean m_Is64Bit;
         private Boolean m_IsOwInjected;
         private uint[] m_ParentProcessTree;
-        private String m_Moudles;
+        private String m_Modules;
         private Int64 m_CreationTime;
         private Boolean m_DisableFullScreenOptimization;
         private eDetectionSource m_DetectionSource;
