@@ -103,11 +103,10 @@ namespace DrateZa
                     // therefore uses the platform default Winapi calling convention, and the
                     // native callback type has to match it.
                     IntPtr p = Marshal.GetFunctionPointerForDelegate(m_HotkeyEventDelegateCPP);
-                    void* pC = (void*)p.ToPointer();
                     // m_pAPIManager is passed exactly as it is at subscription time, and this
                     // registration is never repeated once the delegate field is set. Subscribe
                     // only after the manager pointer has been assigned.
-                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_OnHotKeyPressed_Event_CallBack, pC);
+                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_OnHotKeyPressed_Event_CallBack, p.ToPointer());
                 }
                 m_HotKeyEvent += value;
             }
@@ -125,8 +124,7 @@ namespace DrateZa
                 {
                     m_TouchControlEventDelegateCPP = touchControlCB;
                     IntPtr p = Marshal.GetFunctionPointerForDelegate(m_TouchControlEventDelegateCPP);
-                    void* pC = (void*)p.ToPointer();
-                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_TouchControl_Event_CallBack, pC);
+                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_TouchControl_Event_CallBack, p.ToPointer());
                 }
                 m_TouchControlEvent += value;
             }
@@ -144,8 +142,7 @@ namespace DrateZa
                 {
                     m_ControlModeEventDelegateCPP = ControlModeCB;
                     IntPtr p = Marshal.GetFunctionPointerForDelegate(m_ControlModeEventDelegateCPP);
-                    void* pC = (void*)p.ToPointer();
-                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_ControlMode_Event_CallBack, pC);
+                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_ControlMode_Event_CallBack, p.ToPointer());
                 }
                 m_ControlModeEvent += value;
             }
@@ -164,8 +161,7 @@ namespace DrateZa
                 {
                     m_LaunchUrlEventDelegateCPP = launchUrlCB;
                     var pointerDelegate = Marshal.GetFunctionPointerForDelegate(m_LaunchUrlEventDelegateCPP);
-                    void* voidPtr = (void*)pointerDelegate.ToPointer();
-                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_LaunchUrl_Event_CallBack, voidPtr);
+                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_LaunchUrl_Event_CallBack, pointerDelegate.ToPointer());
                 }
                 m_LaunchUrlEvent += value;
             }
@@ -183,8 +179,7 @@ namespace DrateZa
                 {
                     m_InGameBlockedFeatureEventDelegateCPP = InGameBlockedFeatureCB;
                     IntPtr p = Marshal.GetFunctionPointerForDelegate(m_InGameBlockedFeatureEventDelegateCPP);
-                    void* pC = (void*)p.ToPointer();
-                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_InGameBlockedFeature_Event_CallBack, pC);
+                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_InGameBlockedFeature_Event_CallBack, p.ToPointer());
                 }
                 m_InGameBlockedFeatureEvent += value;
             }
@@ -205,8 +200,7 @@ namespace DrateZa
                     // keeps the native pointer valid for the object's lifetime.
                     m_StreamingStartedEventDelegateCPP = new StreamingStartedEventDelegateCPP(StreamingStartedEventCB);
                     IntPtr p = Marshal.GetFunctionPointerForDelegate(m_StreamingStartedEventDelegateCPP);
-                    void* pC = (void*)p.ToPointer();
-                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_StreamingStarted_Event_CallBack, pC);
+                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_StreamingStarted_Event_CallBack, p.ToPointer());
                 }
                 m_StreamingStartedEvent += value;
             }
@@ -224,8 +218,7 @@ namespace DrateZa
                 {
                     m_StreamingStateChangedEventDelegateCPP = new StreamingStateChangedEventDelegateCPP(StreamingStateChangedEventCB);
                     IntPtr p = Marshal.GetFunctionPointerForDelegate(m_StreamingStateChangedEventDelegateCPP);
-                    void* pC = (void*)p.ToPointer();
-                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_StreamingStateChanged_Event_CallBack, pC);
+                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_StreamingStateChanged_Event_CallBack, p.ToPointer());
                 }
                 m_StreamingStateChangedEvent += value;
             }
@@ -243,8 +236,7 @@ namespace DrateZa
                 {
                     m_StreamingStoppedEventDelegateCPP = new StreamingStoppedEventDelegateCPP(StreamingStoppedEventCB);
                     IntPtr p = Marshal.GetFunctionPointerForDelegate(m_StreamingStoppedEventDelegateCPP);
-                    void* pC = (void*)p.ToPointer();
-                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_StreamingStopped_Event_CallBack, pC);
+                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_StreamingStopped_Event_CallBack, p.ToPointer());
                 }
                 m_StreamingStoppedEvent += value;
             }
@@ -262,8 +254,7 @@ namespace DrateZa
                 {
                     m_StreamingErrorEventDelegateCPP = new StreamingErrorEventDelegateCPP(StreamingErrorEventCB);
                     IntPtr p = Marshal.GetFunctionPointerForDelegate(m_StreamingErrorEventDelegateCPP);
-                    void* pC = (void*)p.ToPointer();
-                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_StreamingError_Event_CallBack, pC);
+                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_StreamingError_Event_CallBack, p.ToPointer());
                 }
                 m_StreamingErrorEvent += value;
             }
@@ -281,8 +272,7 @@ namespace DrateZa
                 {
                     m_StreamingWarningEventDelegateCPP = new StreamingWarningEventDelegateCPP(StreamingWarningEventCB);
                     IntPtr p = Marshal.GetFunctionPointerForDelegate(m_StreamingWarningEventDelegateCPP);
-                    void* pC = (void*)p.ToPointer();
-                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_StreamingWarning_Event_CallBack, pC);
+                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_StreamingWarning_Event_CallBack, p.ToPointer());
                 }
                 m_StreamingWarningEvent += value;
             }
@@ -300,8 +290,7 @@ namespace DrateZa
                 {
                     m_StreamingSourceChangedDelegateCPP = new StreamingSourceImageChangedEventDelegateCPP(StreamingSourceImageEventCB);
                     IntPtr p = Marshal.GetFunctionPointerForDelegate(m_StreamingSourceChangedDelegateCPP);
-                    void* pC = (void*)p.ToPointer();
-                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_StreamingSourceImageChanged_Event_CallBack, pC);
+                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_StreamingSourceImageChanged_Event_CallBack, p.ToPointer());
                 }
                 m_StreamingSourceImageChangedEvent += value;
             }
@@ -319,8 +308,7 @@ namespace DrateZa
                 {
                     m_StreamingDropFrameWarningDelegateCPP = new StreamingDropFrameWarningEventDelegateCPP(StreamingDropFrameWarningEventCB);
                     IntPtr p = Marshal.GetFunctionPointerForDelegate(m_StreamingDropFrameWarningDelegateCPP);
-                    void* pC = (void*)p.ToPointer();
-                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_StreamingDropFrame_Event_CallBack, pC);
+                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_StreamingDropFrame_Event_CallBack, p.ToPointer());
                 }
                 m_StreamingDropFrameWarningEvent += value;
             }
@@ -338,8 +326,7 @@ namespace DrateZa
                 {
                     m_StreamingReplayCacheFullyArmedEventDelegateCPP = new StreamingReplayCacheFullyArmedEventDelegateCPP(StreamingReplayCacheFullyArmedEventCB);
                     IntPtr p = Marshal.GetFunctionPointerForDelegate(m_StreamingReplayCacheFullyArmedEventDelegateCPP);
-                    void* pC = (void*)p.ToPointer();
-                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_StreamingFullyPopulatedBuffer_Event_CallBack, pC);
+                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_StreamingFullyPopulatedBuffer_Event_CallBack, p.ToPointer());
                 }
                 m_StreamingReplayCacheFullyArmedEvent += value;
             }
@@ -356,8 +343,7 @@ namespace DrateZa
                 {
                     m_StreamingReplayCaptureStartEventDelegateCPP = new StreamingReplayCaptureStartEventDelegateCPP(StreamingReplayCaptureStartEventCB);
                     IntPtr p = Marshal.GetFunctionPointerForDelegate(m_StreamingReplayCaptureStartEventDelegateCPP);
-                    void* pC = (void*)p.ToPointer();
-                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_StreamingReplayCaptureStarted_Event_CallBack, pC);
+                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_StreamingReplayCaptureStarted_Event_CallBack, p.ToPointer());
                 }
                 m_StreamingReplayCaptureStartEvent += value;
             }
@@ -374,8 +360,7 @@ namespace DrateZa
                 {
                     m_StreamingReplayCaptureStopEventDelegateCPP = new StreamingReplayCaptureStopEventDelegateCPP(StreamingReplayCaptureStopEventCB);
                     IntPtr p = Marshal.GetFunctionPointerForDelegate(m_StreamingReplayCaptureStopEventDelegateCPP);
-                    void* pC = (void*)p.ToPointer();
-                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_StreamingReplayCaptureStopped_Event_CallBack, pC);
+                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_StreamingReplayCaptureStopped_Event_CallBack, p.ToPointer());
                 }
                 m_StreamingReplayCaptureStopEvent += value;
             }
@@ -392,8 +377,7 @@ namespace DrateZa
                 {
                     m_StreamingReplayCaptureErrorEventDelegateCPP = new StreamingReplayCaptureErrorEventDelegateCPP(StreamingReplayCaptureErrorEventCB);
                     IntPtr p = Marshal.GetFunctionPointerForDelegate(m_StreamingReplayCaptureErrorEventDelegateCPP);
-                    void* pC = (void*)p.ToPointer();
-                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_StreamingReplayCaptureError_Event_CallBack, pC);
+                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_StreamingReplayCaptureError_Event_CallBack, p.ToPointer());
                 }
                 m_StreamingReplayCaptureErrorEvent += value;
             }
@@ -410,8 +394,7 @@ namespace DrateZa
                 {
                     m_StreamingVideoFileSpiltEventDelegateCPP = StreamingVideoFileSpiltEventCB;
                     IntPtr p = Marshal.GetFunctionPointerForDelegate(m_StreamingVideoFileSpiltEventDelegateCPP);
-                    void* pC = (void*)p.ToPointer();
-                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_StreamingVideoFileSplit_Event_CallBack, pC);
+                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_StreamingVideoFileSplit_Event_CallBack, p.ToPointer());
                 }
                 m_StreamingVideoFileSpiltEvent += value;
             }
@@ -432,8 +415,7 @@ namespace DrateZa
                     // to the multicast list.
                     m_ProcessStateChangedDelegateCPP = ProcessStateChangedCB;
                     IntPtr p = Marshal.GetFunctionPointerForDelegate(m_ProcessStateChangedDelegateCPP);
-                    void* pC = (void*)p.ToPointer();
-                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_ProcessStateChanged_Event_CallBack, pC);
+                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_ProcessStateChanged_Event_CallBack, p.ToPointer());
                 }
                 m_ProcessStateChanged += value;
             }
@@ -451,8 +433,7 @@ namespace DrateZa
                 {
                     m_UnknownProcessFoundDelegateCPP = UnknownProcessFoundCB;
                     IntPtr p = Marshal.GetFunctionPointerForDelegate(m_UnknownProcessFoundDelegateCPP);
-                    void* pC = (void*)p.ToPointer();
-                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_OnUnknownProcessFound_Event_CallBack, pC);
+                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_OnUnknownProcessFound_Event_CallBack, p.ToPointer());
                 }
                 m_UnknownProcessFound += value;
             }
@@ -470,8 +451,7 @@ namespace DrateZa
                 {
                     m_AgentEventDelegateCPP = AgentEventCB;
                     IntPtr p = Marshal.GetFunctionPointerForDelegate(m_AgentEventDelegateCPP);
-                    void* pC = (void*)p.ToPointer();
-                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_OnAgentEvent_Event_CallBack, pC);
+                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_OnAgentEvent_Event_CallBack, p.ToPointer());
                 }
                 m_AgentEvent += value;
             }
@@ -490,8 +470,7 @@ namespace DrateZa
                 {
                     m_ForegroundChangedDelegateCPP = ForegroundChangedCB;
                     IntPtr p = Marshal.GetFunctionPointerForDelegate(m_ForegroundChangedDelegateCPP);
-                    void* pC = (void*)p.ToPointer();
-                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_ForegroundChanged_Event_CallBack, pC);
+                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_ForegroundChanged_Event_CallBack, p.ToPointer());
                 }
                 m_ForegroundChanged += value;
             }
@@ -511,8 +490,7 @@ namespace DrateZa
                 {
                     m_CaptureImageReadyEventDelegateCPP = CaptureImageReadyEventCB;
                     IntPtr p = Marshal.GetFunctionPointerForDelegate(m_CaptureImageReadyEventDelegateCPP);
-                    void* pC = (void*)p.ToPointer();
-                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_CaptureImageReady_Event_CallBack, pC);
+                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_CaptureImageReady_Event_CallBack, p.ToPointer());
                 }
                 m_CaptureImageReadyEvent += value;
             }
@@ -530,8 +508,7 @@ namespace DrateZa
                 {
                     m_CaptureSnapshotReadyEventDelegateCPP = CaptureSnapshotInMemReadyEventCB;
                     IntPtr p = Marshal.GetFunctionPointerForDelegate(m_CaptureSnapshotReadyEventDelegateCPP);
-                    void* pC = (void*)p.ToPointer();
-                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_CaptureSnapshotInMemoryReady_Event_CallBack, pC);
+                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_CaptureSnapshotInMemoryReady_Event_CallBack, p.ToPointer());
                 }
                 m_CaptureSnapshotReadyEvent += value;
             }
@@ -549,8 +526,7 @@ namespace DrateZa
                 {
                     m_CaptureGifResultEventDelegateCPP = CaptureGifResultEventCB;
                     IntPtr p = Marshal.GetFunctionPointerForDelegate(m_CaptureGifResultEventDelegateCPP);
-                    void* pC = (void*)p.ToPointer();
-                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_CaptureGifResult_Event_CallBack, pC);
+                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_CaptureGifResult_Event_CallBack, p.ToPointer());
                 }
                 m_CaptureGifResultEvent += value;
             }
@@ -568,8 +544,7 @@ namespace DrateZa
                 {
                     m_StartRecordGifResultEventDelegateCPP = StartGifRecordResultEventCB;
                     IntPtr p = Marshal.GetFunctionPointerForDelegate(m_StartRecordGifResultEventDelegateCPP);
-                    void* pC = (void*)p.ToPointer();
-                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_StartRecordGif_Event_CallBack, pC);
+                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_StartRecordGif_Event_CallBack, p.ToPointer());
                 }
                 m_StartRecordGifResultEvent += value;
             }
@@ -588,8 +563,7 @@ namespace DrateZa
                 {
                     m_ResolutionChangeEventDelegateCPP = resolutionChangedCB;
                     IntPtr p = Marshal.GetFunctionPointerForDelegate(m_ResolutionChangeEventDelegateCPP);
-                    void* pC = (void*)p.ToPointer();
-                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_OnResolutionChange_Event_CallBack, pC);
+                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_OnResolutionChange_Event_CallBack, p.ToPointer());
                 }
                 m_ResolutionChangeEvent += value;
             }
@@ -607,8 +581,7 @@ namespace DrateZa
                 {
                     m_ErrorNotificationsEventDelegateCPP = errorNotificationsCB;
                     IntPtr p = Marshal.GetFunctionPointerForDelegate(m_ErrorNotificationsEventDelegateCPP);
-                    void* pC = (void*)p.ToPointer();
-                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_ErrorNotification_Event_CallBack, pC);
+                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_ErrorNotification_Event_CallBack, p.ToPointer());
                 }
                 m_ErrorNotificationsEvent += value;
             }
@@ -626,8 +599,7 @@ namespace DrateZa
                 {
                     m_FrameRenderEventDelegateCPP = frameRenderEventCB;
                     IntPtr p = Marshal.GetFunctionPointerForDelegate(m_FrameRenderEventDelegateCPP);
-                    void* pC = (void*)p.ToPointer();
-                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_FrameRender_Event_CallBack, pC);
+                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_FrameRender_Event_CallBack, p.ToPointer());
                 }
                 m_FrameRenderEvent += value;
             }
@@ -646,8 +618,7 @@ namespace DrateZa
                 {
                     m_FPSMajorEventDelegateCPP = fpsMajorChangedEventCB;
                     IntPtr p = Marshal.GetFunctionPointerForDelegate(m_FPSMajorEventDelegateCPP);
-                    void* pC = (void*)p.ToPointer();
-                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_OnGameFPSStateChanged_Event_CallBack, pC);
+                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_OnGameFPSStateChanged_Event_CallBack, p.ToPointer());
                 }
                 m_FPSMajorEvent += value;
             }
@@ -666,8 +637,7 @@ namespace DrateZa
                 {
                     m_OverlayClientConnctedEventDelegateCPP = OverlayClientConnctedCB;
                     IntPtr p = Marshal.GetFunctionPointerForDelegate(m_OverlayClientConnctedEventDelegateCPP);
-                    void* pC = (void*)p.ToPointer();
-                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_OverlayClientConnected_Event_CallBack, pC);
+                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_OverlayClientConnected_Event_CallBack, p.ToPointer());
                 }
                 m_OverlayClientConnctedEvent += value;
             }
@@ -686,8 +656,7 @@ namespace DrateZa
                 {
                     m_WidgetEndDraggingEventDelegateCPP = WidgetEndDragEventCB;
                     IntPtr p = Marshal.GetFunctionPointerForDelegate(m_WidgetEndDraggingEventDelegateCPP);
-                    void* pC = (void*)p.ToPointer();
-                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_WidgetEndDraging_CallBack_Event, pC);
+                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_WidgetEndDraging_CallBack_Event, p.ToPointer());
                 }
                 m_WidgetEndDraggingEvent += value;
             }
@@ -706,8 +675,7 @@ namespace DrateZa
                 {
                     m_ExclusiveModeChangedEventDelegateCPP = ExclusiveModeChangedEventCB;
                     IntPtr p = Marshal.GetFunctionPointerForDelegate(m_ExclusiveModeChangedEventDelegateCPP);
-                    void* pC = (void*)p.ToPointer();
-                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_WidgetExclusiveModeChanged_CallBack_Event, pC);
+                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_WidgetExclusiveModeChanged_CallBack_Event, p.ToPointer());
                 }
                 m_ExclusiveModeChangedEvent += value;
             }
@@ -727,8 +695,7 @@ namespace DrateZa
                 {
                     m_LauncerWindowUpdatedEventDelegateCPP = LauncherWindowUpdatedEventCB;
                     IntPtr p = Marshal.GetFunctionPointerForDelegate(m_LauncerWindowUpdatedEventDelegateCPP);
-                    void* pC = (void*)p.ToPointer();
-                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_LauncerUpdatedWindow_Event_CallBack, pC);
+                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_LauncerUpdatedWindow_Event_CallBack, p.ToPointer());
                 }
                 m_LauncerWindowUpdatedEvent += value;
             }
@@ -748,8 +715,7 @@ namespace DrateZa
                 {
                     m_GenericEventDelegateCPP = OnGenericEventCB;
                     IntPtr p = Marshal.GetFunctionPointerForDelegate(m_GenericEventDelegateCPP);
-                    void* pC = (void*)p.ToPointer();
-                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_Generic_Event_CallBack, pC);
+                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_Generic_Event_CallBack, p.ToPointer());
                 }
                 m_GenericEvent += value;
             }
@@ -1386,7 +1352,7 @@ namespace DrateZa
             {
                 if (!constructed)
                 {
-                    Module1.delete((void*)ws, 32ul);
+                    Module1.delete(ws, 32ul);
                 }
             }
             m_VelnoTra = server;
@@ -1411,13 +1377,12 @@ namespace DrateZa
             ClearApiWrapper();
             if (m_VelnoTra != null)
             {
-                // The pointer is copied to a local so the field can be nulled after both native
-                // calls. A second ReleaseServer then finds null and does nothing.
-                VelnoTra* pTemp = m_VelnoTra;
-                Module1.DestroyServer(pTemp);
+                Module1.DestroyServer(m_VelnoTra);
                 // DestroyServer tears the object down first, then delete frees the 32-byte block
                 // taken in the constructor. Reversing the two would run teardown on freed memory.
-                Module1.delete((void*)pTemp, 32ul);
+                Module1.delete(m_VelnoTra, 32ul);
+                // Nulled after both native calls, so a second ReleaseServer finds null and does
+                // nothing.
                 this.m_VelnoTra = null;
             }
         }
@@ -1456,10 +1421,9 @@ namespace DrateZa
         DrateZa.StartOverlayCallbacksDelegate m_StartOverlayCallbacks;
         private unsafe void ClearApiWrapper()
         {
-            APIManagerWrapper* a = m_pAPIManagerWrapper;
-            if (a != null)
+            if (m_pAPIManagerWrapper != null)
             {
-                Module1.APIManager_destroy(a, 1u);
+                Module1.APIManager_destroy(m_pAPIManagerWrapper, 1u);
                 // Nulled right after destruction, so repeated Dispose calls never destroy the
                 // wrapper twice.
                 m_pAPIManagerWrapper = null;
@@ -1483,7 +1447,7 @@ namespace DrateZa
             return null;
         }
 
-        public global::DrateZa.Streaming.EncoderConfig.eEncoderName[] StreamingGetSupportedEncoders()
+        public EncoderConfig.eEncoderName[] StreamingGetSupportedEncoders()
         {
             return StreamingGetSupportedEncoders(false);
         }
@@ -1705,10 +1669,9 @@ namespace DrateZa
             {
                 return false;
             }
-            HWND__* a = (HWND__*)((void*)hWnd);
             // drag_mode is cast to the native enum by number. The managed and native enums must
             // keep identical numeric values.
-            return Module1.StartDraggingWidget(m_pAPIManager, a, (WidgetDragMode)drag_mode);
+            return Module1.StartDraggingWidget(m_pAPIManager, (HWND__*)hWnd, (WidgetDragMode)drag_mode);
         }
 
         [return: MarshalAsAttribute(UnmanagedType.U1)]
@@ -1722,8 +1685,7 @@ namespace DrateZa
             {
                 return false;
             }
-            HWND__* a = (HWND__*)((void*)hWnd);
-            return Module1.RequestOverlayWidgetFocus(m_pAPIManager, a);
+            return Module1.RequestOverlayWidgetFocus(m_pAPIManager, (HWND__*)hWnd);
         }
 
         /// <summary>
@@ -1885,8 +1847,7 @@ namespace DrateZa
                     // that instance alive while the engine holds its pointer.
                     m_VideoCompositionCompletedEventDelegateCPP = NotifyVideoCompositionCompleted;
                     IntPtr p = Marshal.GetFunctionPointerForDelegate(m_VideoCompositionCompletedEventDelegateCPP);
-                    void* pC = (void*)p.ToPointer();
-                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_VideoComposition_Event_CallBack, pC);
+                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_VideoComposition_Event_CallBack, p.ToPointer());
                 }
                 m_VideoCompositionCompletedEvent += value;
             }
@@ -1920,8 +1881,7 @@ namespace DrateZa
                     // that instance alive while the engine holds its pointer.
                     m_HashesOfInterestAppearanceChangedEventDelegateCPP = NotifyHashesOfInterestAppearanceChanged;
                     IntPtr p = Marshal.GetFunctionPointerForDelegate(m_HashesOfInterestAppearanceChangedEventDelegateCPP);
-                    void* pC = (void*)p.ToPointer();
-                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_HashesOfInterestAppeared_Event_CallBack, pC);
+                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_HashesOfInterestAppeared_Event_CallBack, p.ToPointer());
                 }
                 m_HashesOfInterestAppearanceChangedEvent += value;
             }
@@ -1953,8 +1913,7 @@ namespace DrateZa
                     // that instance alive while the engine holds its pointer.
                     m_InGamePluginLoadedEventDelegateCPP = NotifyInGamePluginLoaded;
                     IntPtr p = Marshal.GetFunctionPointerForDelegate(m_InGamePluginLoadedEventDelegateCPP);
-                    void* pC = (void*)p.ToPointer();
-                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_InGamePluginLoaded_Event_CallBack, pC);
+                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_InGamePluginLoaded_Event_CallBack, p.ToPointer());
                 }
                 m_InGamePluginLoadedEvent += value;
             }
@@ -2014,8 +1973,7 @@ namespace DrateZa
                     // that instance alive while the engine holds its pointer.
                     m_HashEmailCandidateEventDelegateCPP = NotifyHashEmailCandidateEvent;
                     IntPtr p = Marshal.GetFunctionPointerForDelegate(m_HashEmailCandidateEventDelegateCPP);
-                    void* pC = (void*)p.ToPointer();
-                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_HashEmailCandidate_Event_CallBack, pC);
+                    Module1.RegisterCallback(m_pAPIManager, Callback_Type.CBT_HashEmailCandidate_Event_CallBack, p.ToPointer());
                 }
                 m_HashEmailCandidate += value;
             }
@@ -2042,10 +2000,9 @@ namespace DrateZa
             // collector while a function pointer to it may be held natively.
             AsyncOperationCallbacks += i_AsyncOperationCallback;
             IntPtr p = Marshal.GetFunctionPointerForDelegate(i_AsyncOperationCallback);
-            void* voidPtr = (void*)p.ToPointer();
             if (m_pAPIManager != null)
             {
-                return Module1.SomeActionAsync(m_pAPIManager, i_Param, voidPtr);
+                return Module1.SomeActionAsync(m_pAPIManager, i_Param, p.ToPointer());
             }
             return false;
         }

@@ -16,7 +16,7 @@ namespace DrateZa
         {
             StartOverlayCallbacks += i_Callback;
             IntPtr p = Marshal.GetFunctionPointerForDelegate(m_StartOverlayCallbacks);
-            m_pAPIManagerWrapper = Module1.APIManager_create((void*)p.ToPointer(), m_VelnoTra);
+            m_pAPIManagerWrapper = Module1.APIManager_create(p.ToPointer(), m_VelnoTra);
             m_pAPIManager = m_pAPIManagerWrapper != null ? m_pAPIManagerWrapper->manager : null;
             return m_pAPIManager != null;
         }
@@ -75,7 +75,7 @@ namespace DrateZa
             {
                 return false;
             }
-            return Module1.SetWidgetProperties(m_pAPIManager, (HWND__*)((void*)hWnd), i_WidgetProperties);
+            return Module1.SetWidgetProperties(m_pAPIManager, (HWND__*)hWnd, i_WidgetProperties);
         }
 
         [return: MarshalAsAttribute(UnmanagedType.U1)]
@@ -85,7 +85,7 @@ namespace DrateZa
             {
                 return false;
             }
-            sWidgetProperties held = Module1.GetWidgetProperties(m_pAPIManager, (HWND__*)((void*)hWnd));
+            sWidgetProperties held = Module1.GetWidgetProperties(m_pAPIManager, (HWND__*)hWnd);
             if (held == null)
             {
                 return false;

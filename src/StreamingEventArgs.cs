@@ -235,7 +235,7 @@ namespace DrateZa
         public Int64 HasTobiiReplay
         {
             get { return m_TobiiReplay ? 1 : 0; }
-            set { m_TobiiReplay = (value != 0) ? true : false; }
+            set { m_TobiiReplay = value != 0; }
         }
 
         public string FilePath

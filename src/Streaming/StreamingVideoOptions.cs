@@ -133,7 +133,7 @@ namespace DrateZa.Streaming
         public StreamingVideoOptions()
         {
             autoCalcKbps = false;
-            mouseCaptureMethod = global::DrateZa.Streaming.StreamingVideoOptions.eMouseCaptureMethod.All;
+            mouseCaptureMethod = eMouseCaptureMethod.All;
             // desktopOptions and tobiiOptions start as null. Consumers must check for null before
             // reading them.
             desktopOptions = null;
