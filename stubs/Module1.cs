@@ -45,24 +45,12 @@ public static unsafe class Module1
     public static VelnoTra* CreateServer(VelnoTra* i_Server)
     {
         Record("CreateServer");
-        i_Server->running = 1;
         return i_Server;
     }
 
-    public static void StopServer(VelnoTra* i_Server)
-    {
-        Record("StopServer");
-        if (i_Server != null)
-        {
-            i_Server->running = 0;
-        }
-    }
+    public static void StopServer(VelnoTra* i_Server) => Record("StopServer");
 
-    public static void DestroyServer(VelnoTra* i_Server)
-    {
-        Record("DestroyServer");
-        i_Server->running = 0;
-    }
+    public static void DestroyServer(VelnoTra* i_Server) => Record("DestroyServer");
 
     public static APIManagerWrapper* APIManager_create(void* i_StartOverlayCallback, VelnoTra* i_Server)
     {

@@ -4,7 +4,6 @@
 
 public struct VelnoTra
 {
-    public int running;
 }
 
 public unsafe struct APIManager
