@@ -845,7 +845,7 @@ namespace DrateZa
         private StreamingSourceImageChangedEventDelegateCPP m_StreamingSourceChangedDelegateCPP;
 
         [return: MarshalAsAttribute(UnmanagedType.U1)]
-        private delegate bool StreamingDropFrameWarningEventDelegateCPP(Int32 i_StreamId, UInt32 i_TotalDropedFrames, UInt32 i_TotalSumbitFrames, UInt32 i_DropFrameTimeout);
+        private delegate bool StreamingDropFrameWarningEventDelegateCPP(Int32 i_StreamId, UInt32 i_TotalDroppedFrames, UInt32 i_TotalSubmitFrames, UInt32 i_DropFrameTimeout);
         private StreamingDropFrameWarningEventDelegateCPP m_StreamingDropFrameWarningDelegateCPP;
 
         [return: MarshalAsAttribute(UnmanagedType.U1)]
@@ -869,7 +869,7 @@ namespace DrateZa
         /// next_file_name are UTF-16, while metadata_json is narrow text.
         /// </summary>
         [return: MarshalAsAttribute(UnmanagedType.U1)]
-        private unsafe delegate bool StreamingVideoFileSpiltEventDelegateCPP(int stream_id, char* file_name, UInt64 duration, int count, char* next_file_name, UInt64 split_video_duration, UInt64 last_frame_pts_epcho, sbyte* metadata_json);
+        private unsafe delegate bool StreamingVideoFileSpiltEventDelegateCPP(int stream_id, char* file_name, UInt64 duration, int count, char* next_file_name, UInt64 split_video_duration, UInt64 last_frame_pts_epoch, sbyte* metadata_json);
         private StreamingVideoFileSpiltEventDelegateCPP m_StreamingVideoFileSpiltEventDelegateCPP;
 
         [return: MarshalAsAttribute(UnmanagedType.U1)]
@@ -887,8 +887,8 @@ namespace DrateZa
         /// tagRECT is passed by value, so its managed layout must match the native struct field for
         /// field.
         /// </summary>
-        private unsafe delegate void LauncerWindowChangedEventDelegateCPP(Int32 prcocess_id, [MarshalAsAttribute(UnmanagedType.U1)] bool is_in_focus, tagRECT window_rect, UInt32 window_handle, LauncherWindowUpdateType update_type);
-        private LauncerWindowChangedEventDelegateCPP m_LauncerWindowUpdatedEventDelegateCPP;
+        private unsafe delegate void LauncerWindowUpdatedEventDelegateCPP(Int32 process_id, [MarshalAsAttribute(UnmanagedType.U1)] bool is_in_focus, tagRECT window_rect, UInt32 window_handle, LauncherWindowUpdateType update_type);
+        private LauncerWindowUpdatedEventDelegateCPP m_LauncerWindowUpdatedEventDelegateCPP;
 
         [return: MarshalAsAttribute(UnmanagedType.U1)]
         private unsafe delegate bool GenericEventDelegateCPP(sbyte* event_data_json);
@@ -1241,14 +1241,14 @@ namespace DrateZa
         }
 
         [return: MarshalAsAttribute(UnmanagedType.U1)]
-        bool StreamingDropFrameWarningEventCB(Int32 i_StreamId, UInt32 i_TotalDropedFrames, UInt32 i_TotalSumbitFrames, UInt32 i_DropFrameTimeout)
+        bool StreamingDropFrameWarningEventCB(Int32 i_StreamId, UInt32 i_TotalDroppedFrames, UInt32 i_TotalSubmitFrames, UInt32 i_DropFrameTimeout)
         {
             if (m_StreamingDropFrameWarningEvent != null)
             {
                 var eventArgs = new StreamingDropFrameWraningEventArgs();
                 eventArgs.StreamId = i_StreamId;
-                eventArgs.DroppedFrames = i_TotalDropedFrames;
-                eventArgs.SumbitFrames = i_TotalSumbitFrames;
+                eventArgs.DroppedFrames = i_TotalDroppedFrames;
+                eventArgs.SumbitFrames = i_TotalSubmitFrames;
                 // The timeout value is stored unchanged. Its unit comes from the native side.
                 eventArgs.DropFrameTimeoutInSec = i_DropFrameTimeout;
                 m_StreamingDropFrameWarningEvent(this, eventArgs);

@@ -135,7 +135,7 @@ namespace DrateZa
         }
 
         [return: MarshalAsAttribute(UnmanagedType.U1)]
-        unsafe bool StreamingVideoFileSpiltEventCB(int stream_id, char* file_name, UInt64 duration, int count, char* next_file_name, UInt64 split_video_duration, UInt64 last_frame_pts_epcho, sbyte* metadata_json)
+        unsafe bool StreamingVideoFileSpiltEventCB(int stream_id, char* file_name, UInt64 duration, int count, char* next_file_name, UInt64 split_video_duration, UInt64 last_frame_pts_epoch, sbyte* metadata_json)
         {
             if (m_StreamingVideoFileSpiltEvent != null)
             {
@@ -146,7 +146,7 @@ namespace DrateZa
                 eventArgs.Count = count;
                 eventArgs.NextFilePath = marshalWchar(next_file_name);
                 eventArgs.SplitVideoDuration = split_video_duration;
-                eventArgs.LastFramePTSEpoch = last_frame_pts_epcho;
+                eventArgs.LastFramePTSEpoch = last_frame_pts_epoch;
                 eventArgs.MetadataJson = marshalUtf8(metadata_json);
                 m_StreamingVideoFileSpiltEvent(this, eventArgs);
             }
@@ -169,12 +169,12 @@ namespace DrateZa
             return true;
         }
 
-        unsafe void LauncherWindowUpdatedEventCB(Int32 prcocess_id, [MarshalAsAttribute(UnmanagedType.U1)] bool is_in_focus, tagRECT window_rect, UInt32 window_handle, LauncherWindowUpdateType update_type)
+        unsafe void LauncherWindowUpdatedEventCB(Int32 process_id, [MarshalAsAttribute(UnmanagedType.U1)] bool is_in_focus, tagRECT window_rect, UInt32 window_handle, LauncherWindowUpdateType update_type)
         {
             if (m_LauncerWindowUpdatedEvent != null)
             {
                 var eventArgs = new LauncherWindowUpdateEventArgs();
-                eventArgs.PrcoessId = prcocess_id;
+                eventArgs.PrcoessId = process_id;
                 eventArgs.IsInFocus = is_in_focus;
                 eventArgs.WinodwRect = new sRectangle { left = window_rect.left, top = window_rect.top, right = window_rect.right, bottom = window_rect.bottom };
                 eventArgs.WindowHandle = window_handle;
